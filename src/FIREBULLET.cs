@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Firing pattern selector.
+/// </summary>
+public enum FIREBULLET
+{
+	ANGLE,
+	HOMING,
+	HOMING_Z,
+}
