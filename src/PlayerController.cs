@@ -234,7 +234,7 @@ public class PlayerController : BaseCharactorController
 
 	public void ActionClear(){
 		PlayerPrefs.SetInt (SCORE_KEY, 0);
-		PlayerPrefs.SetString ("laseStage", THIS_STAGE);
+		PlayerPrefs.SetString ("lastStage", THIS_STAGE);
 		PlayerPrefs.SetString ("nextStage", NEXT_STAGE);
 		PlayerPrefs.SetInt ("prevScore", Score);
 		TurnToScene("GameClear");
