@@ -35,10 +35,7 @@ namespace UnityEngine
         /// <summary>Takes an object and its children out of the scene, so that it serves as a prefab.</summary>
         public static GameObject Prefab(GameObject prefab)
         {
-            prefab.inScene = false;
-            objects.Remove(prefab);
-            foreach (Transform child in prefab.transform.children)
-                Prefab(child.gameObject);
+            Remove(prefab);
             return prefab;
         }
 
