@@ -85,8 +85,7 @@ namespace UnityEngine
             triggers = new List<string>();
             foreach (var e in events)
                 if (fired.Contains(e.trigger))
-                    foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Host.Call(behaviour, e.method, e.args);
+                    Host.Message(gameObject, e.method, e.args);
         }
     }
 }

@@ -105,20 +105,21 @@ namespace UnityEngine
             build();
             building = false;
             foreach (GameObject o in objects.ToList())
-                Awake(o);
+                Message(o, "Awake");
         }
 
         internal static void Enter(GameObject entered)
         {
-            Awake(entered);
+            Message(entered, "Awake");
             foreach (Transform child in entered.transform.children.ToList())
                 Enter(child.gameObject);
         }
 
-        static void Awake(GameObject o)
+        /// <summary>Calls a method by name on each component of the object that has it.</summary>
+        internal static void Message(GameObject o, string method, params object[] args)
         {
             foreach (Component c in o.components.ToList())
-                Call(c, "Awake");
+                Call(c, method, args);
         }
 
         static void Remove(GameObject gone)

@@ -84,15 +84,9 @@ namespace UnityEngine
             overlapping = now;
             foreach ((Collider2D a, Collider2D b) in entered)
             {
-                Tell(a, b);
-                Tell(b, a);
+                Host.Message(a.gameObject, "OnTriggerEnter2D", b);
+                Host.Message(b.gameObject, "OnTriggerEnter2D", a);
             }
-        }
-
-        static void Tell(Collider2D self, Collider2D other)
-        {
-            foreach (MonoBehaviour behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-                Host.Call(behaviour, "OnTriggerEnter2D", other);
         }
     }
 }
