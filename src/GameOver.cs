@@ -64,9 +64,8 @@ public class GameOver : MonoBehaviour
                 Paused();
             paused = true;
         }
-        // Uses fixedDeltaTime, not deltaTime, so the wait counts frames at the fixed step rather
-        // than real elapsed time; with a 0.02 step, 3 seconds takes 150 frames.
-        time += Time.fixedDeltaTime;
+        // Counts the time elapsed between frames, so the wait is lapseTime seconds at any frame rate.
+        time += Time.deltaTime;
         if (!paused)
             return;
 

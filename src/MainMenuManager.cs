@@ -177,8 +177,8 @@ public class MainMenuManager : MonoBehaviour
 				deleteKey = 0;
 				ApplyState();
 			}
-			// In case 5 a wrong key leaves deleteKey at 5, so the sequence keeps waiting for E
-			// instead of resetting.
+			else if (Input.anyKeyDown)
+				deleteKey = 0;
 			break;
 		}
 	}

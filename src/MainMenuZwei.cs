@@ -162,6 +162,8 @@ public class MainMenuZwei : MainMenuManager
 				SceneManager.LoadScene("MainMenu");
 				ApplyState();
 			}
+			else if (Input.anyKeyDown)
+				deleteKey = 0;
 			break;
 		}
 	}

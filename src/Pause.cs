@@ -118,8 +118,8 @@ public class Pause : MonoBehaviour
 		pb.enabled = true;
 		re.enabled = true;
 		re_b.enabled = true;
-		// The pause overlay always opens with Resume highlighted, but pauseType is not reset here,
-		// so it may still say Quit from a previous pause.
+		// The pause overlay always opens with Resume highlighted, so pauseType goes back to Resume.
+		pauseType = MenuType.Resume;
 		qu_.enabled = true;
 		qu_b.enabled = true;
 	}

@@ -16,6 +16,8 @@ public class PlayerController : BaseCharactorController
 	float groundFriction;
 	[System.NonSerialized]
 	public int Score;
+	// the score carried in, which the previous stage's clear saved in the high-score table
+	int prevScore;
 	TextMesh hpText;
 	TextMesh scoreText;
 	GameObject hpbar;
@@ -64,6 +66,7 @@ public class PlayerController : BaseCharactorController
 		// Score resumes from prevScore, which ActionClear sets and ActionDead zeroes; a missing
 		// key gives 0.
 		Score = PlayerPrefs.GetInt ("prevScore");
+		prevScore = Score;
 
 		hpText = GameObject.Find("HP_Text").GetComponent<TextMesh>();
 		scoreText = GameObject.Find("Score_Text").GetComponent<TextMesh>();
@@ -253,7 +256,8 @@ public class PlayerController : BaseCharactorController
 	{
 		// score1..score7 hold the scores in descending order. A score equal to an entry ranks
 		// above it. With 50,40,30… and a score of 40, the rank is 1, the old 40 and everything
-		// below move down one place, and the old score7 drops off.
+		// below move down one place, and the old score7 drops off. A run that goes on from an
+		// earlier clear keeps one entry: its carried score's entry is the one that drops off.
 		int[] highScores = new int[7];
 		highScores[0] = PlayerPrefs.GetInt ("score1");
 		highScores[1] = PlayerPrefs.GetInt ("score2");
@@ -271,8 +275,14 @@ public class PlayerController : BaseCharactorController
 			}
 		}
 
+		int prevLank = 6;
+		for (int i = 0; i < 7; i++) {
+			if (prevScore > 0 && highScores [i] == prevScore)
+				prevLank = i;
+		}
+
 		// When clearLank is 7 this loop runs zero times, so nothing shifts.
-		for (int i = 6; i >clearLank; i--) {
+		for (int i = prevLank; i >clearLank; i--) {
 			highScores [i] = highScores [i - 1];
 		}
 

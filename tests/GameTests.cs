@@ -83,6 +83,8 @@ public class GameTests
         PlayerPrefs.SetString("lastStage", "Stage_1");
         Play("MainMenu", "D", "E", "L", "X", "E", "T", "E");
         Assert.True(PlayerPrefs.HasKey("lastStage"));
+        Then("D", "E", "L", "E", "T", "X", "E");
+        Assert.True(PlayerPrefs.HasKey("lastStage"));
         string screen = Then("D", "E", "L", "E", "T", "E");
         Assert.False(PlayerPrefs.HasKey("lastStage"));
         Assert.Contains("Load_glay", screen);
@@ -92,8 +94,9 @@ public class GameTests
     public void ExtraUnlockedMenuOpensTheExtraStage()
     {
         PlayerPrefs.SetInt("EXTRA", 1);
-        Play("MainMenu", "");
+        Play("MainMenu", "", "D", "E", "L", "E", "T", "X", "E");
         Assert.Equal("MainMenuZwei", Host.sceneName);
+        Assert.True(PlayerPrefs.HasKey("EXTRA"));
         Assert.Contains("Extra_ (", Then("UpArrow"));
         Then("Fire1");
         Assert.Equal("StageExtrafinal", Host.sceneName);
@@ -262,6 +265,8 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("score1"));
         Assert.Contains("Score_Text: Score:1", Then("Fire1", ""));
         Assert.Equal("Stage_2", Host.sceneName);
+        Then(ToTheGoal);
+        Assert.Equal(new[] { 2, 0, 0, 0, 0, 0, 0 }, Table());
     }
 
     [Fact]
@@ -337,12 +342,12 @@ public class GameTests
     {
         for (int i = 1; i <= 7; i++)
             PlayerPrefs.SetInt("score" + i, 80 - 10 * i);
-        PlayerPrefs.SetInt("prevScore", 40);
         Play("Stage_1", "");
+        PlayerController.GetController().Score = 40;
         PlayerController.GetController().TurnToScene("GameClear");
         Assert.Equal(new[] { 70, 60, 50, 40, 40, 30, 20 }, Table());
-        PlayerPrefs.SetInt("prevScore", 5);
         Play("Stage_1", "");
+        PlayerController.GetController().Score = 5;
         PlayerController.GetController().TurnToScene("GameClear");
         Assert.Equal(new[] { 70, 60, 50, 40, 40, 30, 20 }, Table());
     }

@@ -48,6 +48,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float fixedDeltaTime = 0.02f;
+        // the host runs one fixed step a frame
+        public static float deltaTime { get { return fixedDeltaTime * timeScale; } }
         public static float fixedTime;
         public static float timeScale = 1;
     }
