@@ -34,7 +34,7 @@ public class PlayerController : BaseCharactorController
 	public string THIS_STAGE = "Stage_1";
 	public string NEXT_STAGE = "Stage_2";
 
-	bool breakEnabled = true;
+	bool brakeEnabled = true;
 
 	/// <summary>
 	/// These static lookups search by the Player tag on every call.
@@ -112,7 +112,7 @@ public class PlayerController : BaseCharactorController
 		//今キャラの方向見てる
 		transform.localScale = new Vector3 (basScaleX * dir, transform.localScale.y, transform.localScale.z);
 
-		if(breakEnabled){
+		if(brakeEnabled){
 			// Friction applies only while braking; ActionMove clears braking while a direction is
 			// held.
 			speedVx *= groundFriction;
@@ -130,7 +130,7 @@ public class PlayerController : BaseCharactorController
 		if (!activeSts)
 			return;
 		float prevDir = dir;
-		breakEnabled = false;
+		brakeEnabled = false;
 		// Abs already limits the value to 0..1, so the lower bound of -1 never applies.
 		float speedFactor = Mathf.Clamp (Mathf.Abs (n), -1, 1);
 		animator.SetFloat ("MoveSpeed", speedFactor);
@@ -141,11 +141,11 @@ public class PlayerController : BaseCharactorController
 			speedFactor = speedFactor < 0.5f ? speedFactor * 2 : 1.0f;
 			speedVx = initSpeed * speedFactor * dir;
 		} else {
-			breakEnabled = true;
+			brakeEnabled = true;
 		}
 		// Turning round re-enables braking so friction slows the old momentum.
 		if (prevDir != dir)
-			breakEnabled = true;
+			brakeEnabled = true;
 	}
 
 
