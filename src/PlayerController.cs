@@ -267,30 +267,30 @@ public class PlayerController : BaseCharactorController
 		highScores[5] = PlayerPrefs.GetInt ("score6");
 		highScores[6] = PlayerPrefs.GetInt ("score7");
 
-		int clearLank = 7;
+		int clearRank = 7;
 		for (int i = 0; i < 7; i++) {
 			if (highScores [i] <= this.Score) {
-				clearLank = i;
+				clearRank = i;
 				break;
 			}
 		}
 
-		int prevLank = 6;
+		int prevRank = 6;
 		for (int i = 0; i < 7; i++) {
 			if (prevScore > 0 && highScores [i] == prevScore)
-				prevLank = i;
+				prevRank = i;
 		}
 
-		// When clearLank is 7 this loop runs zero times, so nothing shifts.
-		for (int i = prevLank; i >clearLank; i--) {
+		// When clearRank is 7 this loop runs zero times, so nothing shifts.
+		for (int i = prevRank; i >clearRank; i--) {
 			highScores [i] = highScores [i - 1];
 		}
 
 		// A score below all seven entries leaves the stored table untouched.
-		if (clearLank == 7)
+		if (clearRank == 7)
 			return;
 
-		highScores [clearLank] = this.Score;
+		highScores [clearRank] = this.Score;
 
 		PlayerPrefs.SetInt ("score1", highScores [0]);
 		PlayerPrefs.SetInt ("score2", highScores [1]);
