@@ -42,7 +42,7 @@ public class PlayerController : BaseCharactorController
 	public static GameObject GetGameObject(){
 		return GameObject.FindGameObjectWithTag ("Player");
 	}
-	public static Transform GetTranform(){
+	public static Transform GetTransform(){
 		return GameObject.FindGameObjectWithTag ("Player").transform;
 	}
 

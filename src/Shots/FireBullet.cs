@@ -39,7 +39,7 @@ public class FireBullet : MonoBehaviour
 
 	float AngleToPlayer ()
 	{
-		Vector3 d = PlayerController.GetTranform ().position - transform.position;
+		Vector3 d = PlayerController.GetTransform ().position - transform.position;
 		return Mathf.Atan2 (d.y, d.x) * Mathf.Rad2Deg;
 	}
 }
