@@ -119,11 +119,10 @@ public class PlayerController : BaseCharactorController
 		}
 
 
-        Vector3 playerPos = Camera.main.transform.position;
-        playerPos = transform.position - Vector3.forward + new Vector3(offsetX, 0f, 0f);
+        Vector3 cameraPos = transform.position - Vector3.forward + new Vector3(offsetX, 0f, 0f);
 
         // The camera tracks x only. Its y is fixed at offsetY and its z is the player's z minus 1.
-        Camera.main.transform.position = new Vector3(playerPos.x, offsetY, playerPos.z);
+        Camera.main.transform.position = new Vector3(cameraPos.x, offsetY, cameraPos.z);
     }
 
 	public override void ActionMove(float n){
